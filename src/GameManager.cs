@@ -147,9 +147,6 @@ public class GameManager : MonoBehaviour {
         if (Vector3.Distance(player.transform.position, dinopositions[r].transform.position) > 10)
         {
             
-            // The waypoint group is set on the prefab, so it reaches this spawn only on the first
-            // branch; the else branch sets it after instantiating, so it reaches the next spawn
-            // instead.
             dinosprefabs[dino].GetComponent<AI>().waypointGroup = wavepointGroup[AI.i];
             dinos = Instantiate(dinosprefabs[dino], dinopositions[r].transform.position, dinopositions[r].transform.rotation) as GameObject;
             totaldinos++;
@@ -165,8 +162,8 @@ public class GameManager : MonoBehaviour {
             {
                 r = 0;
             }
-				dinos = Instantiate(dinosprefabs[dino], dinopositions[r].transform.position, dinopositions[r].transform.rotation) as GameObject;
 				dinosprefabs[dino].GetComponent<AI>().waypointGroup = wavepointGroup[AI.i];
+				dinos = Instantiate(dinosprefabs[dino], dinopositions[r].transform.position, dinopositions[r].transform.rotation) as GameObject;
 				totaldinos++;
         }
 
@@ -326,8 +323,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Mode 3 picks an animal prefab 9 to 15; the tip text and Enemies disagree from level 6 on,
-	/// for example level 8 shows 5 but needs 9.
+	/// Mode 3 picks an animal prefab 9 to 15.
 	/// </summary>
 	void CallLevel3(){
 		if(levels == 1){
@@ -366,7 +362,7 @@ public class GameManager : MonoBehaviour {
 		}
 		else
 		if(levels == 6){
-			tips.text = "Hunt 7 Rhino";
+			tips.text = "Hunt 8 Rhino";
 			Enemies = 8;
 			dino=14;
 			totaldinoslevelwise = 5;
@@ -381,7 +377,7 @@ public class GameManager : MonoBehaviour {
 
 		else
 		if(levels == 8){
-			tips.text = "Hunt 5 Bears";
+			tips.text = "Hunt 9 Bears";
 			Enemies = 9;
 			dino=9;
 			totaldinoslevelwise = 4;
@@ -389,42 +385,42 @@ public class GameManager : MonoBehaviour {
 		
 		else
 		if(levels == 9){
-			tips.text = "Hunt 6 Boars";
+			tips.text = "Hunt 10 Boars";
 			Enemies = 10;
 			dino=10;
 			totaldinoslevelwise = 4;
 		}
 		else
 		if(levels == 10){
-			tips.text = "Hunt 6 Elephants";
+			tips.text = "Hunt 11 Elephants";
 			Enemies = 11;
 			dino=11;
 			totaldinoslevelwise = 5;
 		}
 		else
 		if(levels == 11){
-			tips.text = "Hunt 7 Wolfs";
+			tips.text = "Hunt 12 Wolfs";
 			Enemies = 12;
 			dino=12;
 			totaldinoslevelwise = 5;
 		}
 		else
 		if(levels == 12){
-			tips.text = "Hunt 8 Lions";
+			tips.text = "Hunt 13 Lions";
 			Enemies = 13;
 			dino=13;
 			totaldinoslevelwise = 5;
 		}
 		else
 		if(levels == 13){
-			tips.text = "Hunt 9 Rhino";
+			tips.text = "Hunt 14 Rhino";
 			Enemies = 14;
 			dino=14;
 			totaldinoslevelwise = 5;
 		}
 		else
 		if(levels == 14){
-			tips.text = "Hunt 10 Hippo";
+			tips.text = "Hunt 15 Hippo";
 			Enemies = 15;
 			dino=15;
 			totaldinoslevelwise = 6;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AI : MonoBehaviour {
+	public WaypointGroup waypointGroup;
+	public static int i;
+}
