@@ -70,7 +70,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value)
 		{
-			foreach (var c in components.ToList())
+			foreach (var c in components)
 				c.Call(methodName, value);
 		}
 	}
@@ -94,9 +94,7 @@ namespace UnityEngine
 		internal void Call(string method, params object[] args)
 		{
 			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			var m = GetType().GetMethod(method, any);
-			if (m != null && m.GetParameters().Length == args.Length)
-				m.Invoke(this, args);
+			GetType().GetMethod(method, any)?.Invoke(this, args);
 		}
 	}
 
