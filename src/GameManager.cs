@@ -56,7 +56,7 @@ public class GameManager : MonoBehaviour {
 
 	public Text tips;
     private int l;
-    private int r;
+    private int spawnpoint;
 
     private int mode;
 
@@ -144,26 +144,26 @@ public class GameManager : MonoBehaviour {
     {
         // A point more than 10 units from the player is used directly; otherwise the next point is
         // used without a distance check.
-        if (Vector3.Distance(player.transform.position, dinopositions[r].transform.position) > 10)
+        if (Vector3.Distance(player.transform.position, dinopositions[spawnpoint].transform.position) > 10)
         {
             
             dinosprefabs[dino].GetComponent<AI>().waypointGroup = wavepointGroup[AI.i];
-            dinos = Instantiate(dinosprefabs[dino], dinopositions[r].transform.position, dinopositions[r].transform.rotation) as GameObject;
+            dinos = Instantiate(dinosprefabs[dino], dinopositions[spawnpoint].transform.position, dinopositions[spawnpoint].transform.rotation) as GameObject;
             totaldinos++;
-            r++;
-            if (r > 6)
+            spawnpoint++;
+            if (spawnpoint > 6)
             {
-                r = 0;
+                spawnpoint = 0;
             }
         }
         else {
-            r++;
-            if (r > 6)
+            spawnpoint++;
+            if (spawnpoint > 6)
             {
-                r = 0;
+                spawnpoint = 0;
             }
 				dinosprefabs[dino].GetComponent<AI>().waypointGroup = wavepointGroup[AI.i];
-				dinos = Instantiate(dinosprefabs[dino], dinopositions[r].transform.position, dinopositions[r].transform.rotation) as GameObject;
+				dinos = Instantiate(dinosprefabs[dino], dinopositions[spawnpoint].transform.position, dinopositions[spawnpoint].transform.rotation) as GameObject;
 				totaldinos++;
         }
 
@@ -171,7 +171,7 @@ public class GameManager : MonoBehaviour {
     }
 
 	void WaitCall(){
-		dinos = Instantiate (dinosprefabs [8], dinopositions [r].transform.position, dinopositions [r].transform.rotation) as GameObject;
+		dinos = Instantiate (dinosprefabs [8], dinopositions [spawnpoint].transform.position, dinopositions [spawnpoint].transform.rotation) as GameObject;
 	}
 
 	// Update is called once per frame
